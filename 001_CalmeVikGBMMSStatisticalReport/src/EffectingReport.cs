@@ -5,6 +5,7 @@ using CalmeVik.GBMMS.DBUtility;
 using CalmeVik.GBMMS.StatisticalReport.Common;
 using CalmeVik.GBMMS.Facade;
 using CrystalDecisions.Shared;
+using CrystalDecisions.Windows.Forms;
 using System.Runtime.Remoting.Messaging;
 
 

@@ -340,7 +340,7 @@ namespace CalmeVik.GBMMS.Windows.Report
                            [Count], InCount,InPrice*[Count] as Cost FROM MdcBatch";
             // The document is read back from the viewer that raised the drill-down. Subreport 0 is
             // then given every batch row, with no filter in this query.
-            reportDocument = CurReportViewer.ReportSource as ReportDocument;
+            reportDocument = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
             reportDocument.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql, null));
         }
 
@@ -352,7 +352,7 @@ namespace CalmeVik.GBMMS.Windows.Report
             string sql = @"SELECT   InStorageDate, ID,InPrice,[Count],InCount,(inPrice*[Count]) as Cost   FROM MdcChsBatch";
             // The document is read back from the viewer, and subreport 0 receives every
             // Chinese-medicine batch row without a filter.
-            reportDocument = CurReportViewer.ReportSource as ReportDocument;
+            reportDocument = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
             reportDocument.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql));
         }
 

@@ -357,7 +357,7 @@ namespace CalmeVik.GBMMS {
                 err.Clear();
                 // The end date may equal the start date; only an end before the start is rejected,
                 // and it is shown on dtpEnd through the error provider.
-                if (this.dtpStartDate.Value > this.dtpEnd.Value) {
+                if (this.dtpStartDate.Value.Date > this.dtpEnd.Value.Date) {
                     err.SetError(dtpEnd, "结束日期不能小于开始日期！");
                     return;
                 }

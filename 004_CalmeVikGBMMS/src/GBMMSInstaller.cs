@@ -118,7 +118,7 @@ namespace CalmeVik.GBMMS
 				regCalmeVik = regSoftware.OpenSubKey("CalmeVik", true);
 			}
 
-			regCalmeVik.DeleteSubKeyTree("GBMMS");
+			regCalmeVik.DeleteSubKeyTree("GBMMS", false);
 			regCalmeVik.Flush();
 			regUser.Close();
 		}

@@ -64,8 +64,8 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
         private void GetRolePermission()
         {
             // Role 0 gets every collection right. Other roles get only the Take flags found under
-            // the "X23" and "Z23" sub-codes. For those roles selectTakeMdcPermission keeps Take
-            // false until the tab handler assigns one of the two permissions to it.
+            // the "X23" and "Z23" sub-codes. For those roles selectTakeMdcPermission starts as the
+            // Western permission of the tab the form opens on, until the tab handler assigns one.
             if (0 == UserLogin.RoleID)
             {
                 takeMdcPermission = new TakeMdcPermission(true);
@@ -110,6 +110,7 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                         onlyMdcChs = true;
                     }
                 }
+                selectTakeMdcPermission = takeMdcPermission;
             }
             CheckRolePermission();
         }
@@ -224,7 +225,7 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
             foreach (DataRow row in ret.Rows)
             {
                 //显示患者编号
-                lblPatientID.Text = row["PatientName"].ToString();
+                lblPatientID.Text = row["PatientID"].ToString();
                 //ID-编号
                 string ItemID = row["ItemID"].ToString();
                 //ID-状态

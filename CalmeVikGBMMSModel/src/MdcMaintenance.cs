@@ -1,0 +1,28 @@
+using System;
+namespace CalmeVik.GBMMS.Model
+{
+    /// <summary>
+    /// 西药养护记录(表 MdcMaintenance)
+    /// </summary>
+    public class MdcMaintenance
+    {
+        /// <summary>养护编号</summary>
+        public string ID { get; set; }
+        /// <summary>条码</summary>
+        public string BarCode { get; set; }
+        /// <summary>入库时间</summary>
+        public DateTime InStorageDate { get; set; }
+        /// <summary>批号</summary>
+        public string BatchNumber { get; set; }
+        /// <summary>养护人</summary>
+        public string MaintenancePerson { get; set; }
+        /// <summary>养护数量</summary>
+        public int MaintenanceCount { get; set; }
+        /// <summary>养护日期</summary>
+        public DateTime MaintenanceDate { get; set; }
+        /// <summary>养护情况</summary>
+        public string MaintenanceInfo { get; set; }
+        /// <summary>备注</summary>
+        public string Memo { get; set; }
+    }
+}

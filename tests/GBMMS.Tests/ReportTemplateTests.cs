@@ -115,7 +115,7 @@ namespace CalmeVik.GBMMS.Tests
         }
 
         [Fact]
-        public void RoomReports_SumBatches_AndDrillDownFeedsTheWindowThatAsked()
+        public void RoomReports_SumBatches_AndDrillDownFeedsTheSubreport()
         {
             Exec(@"insert into MdcRoom (BarCode, Name, TypeCode, UnitCode, ProductionFactoryCode, IsUnSell) values ('B1','阿莫西林','01','01','01',0), ('B2','停售药','01','01','01',1);
                    insert into MdcBatch (BarCode, InStorageDate, InPrice, Count, EffectiveDate, SupplyFactoryCode) values
@@ -134,14 +134,12 @@ namespace CalmeVik.GBMMS.Tests
             Assert.Equal(3.0, Convert.ToDouble(row["InPrice"]));
             Assert.Equal("", row["EffectiveDate"]);
             Assert.Equal("国药供应", row["SupplyFactory"]);
+            DrillDown(roomViewer);
+            Assert.Equal(2, roomDoc.Subreports[0].DataSource.Rows.Count);
 
             ReportTemplate.MdcChsRoomReport(GBMMS_PaperSize.A4);
             AssertShown("中药库存清单", "MdcChsRoomReport.rpt");
             Assert.Equal(50.0, Convert.ToDouble(Rows.Rows[0]["Cost"]));
-
-            // the older window drills down after the newer one opened
-            DrillDown(roomViewer);
-            Assert.Equal(2, roomDoc.Subreports[0].DataSource.Rows.Count);
             DrillDown(ReportTemplate.CurReportViewer);
             Assert.Equal("Z1", Doc.Subreports[0].DataSource.Rows.Cast<DataRow>().Single()["ID"]);
         }

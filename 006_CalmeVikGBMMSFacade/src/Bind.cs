@@ -5,10 +5,6 @@ namespace CalmeVik.GBMMS.Facade
     /// </summary>
     public class Bind
     {
-        public Bind()
-        {
-        }
-
         public Bind(string code, string name)
         {
             Code = code;

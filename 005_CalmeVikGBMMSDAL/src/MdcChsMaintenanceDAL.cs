@@ -63,28 +63,28 @@ namespace CalmeVik.GBMMS.DAL
         /// </summary>
         public DataTable GetMdcChsMaintenance(DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD), GetParamArr(startDate, endDate));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD), MdcMaintenanceDAL.GetParamArr(startDate, endDate));
         }
         /// <summary>
         /// 通过分类代码和日期得到养护记录
         /// </summary>
         public DataTable GetMdcChsMaintenance(string typeCode, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and TypeCode=@TypeCode"), GetParamArr(startDate, endDate, typeCode));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and TypeCode=@TypeCode"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, typeCode));
         }
         /// <summary>
         /// 通过中药ID和日期得到养护记录
         /// </summary>
         public DataTable GetMdcChsMaintenanceByChsMdcID(string chsMdcID, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and ChsMdcID=@ChsMdcID"), GetParamArr(startDate, endDate, chsMdcID));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and ChsMdcID=@ChsMdcID"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, chsMdcID));
         }
         /// <summary>
         /// 通过代码(LIKE)和日期得到养护记录
         /// </summary>
         public DataTable GetMdcChsMaintenanceByChsCode(string chsCode, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and ChsCode like @ChsCode"), GetParamArr(startDate, endDate, chsCode));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_SELECT, SQL_PERIOD + " and ChsCode like @ChsCode"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, chsCode));
         }
         #endregion
 
@@ -101,46 +101,32 @@ namespace CalmeVik.GBMMS.DAL
         /// </summary>
         public DataTable GetUnMdcChsMaintenance(DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD), GetParamArr(startDate, endDate));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD), MdcMaintenanceDAL.GetParamArr(startDate, endDate));
         }
         /// <summary>
         /// 通过分类代码和日期得到待养护的中药
         /// </summary>
         public DataTable GetUnMdcChsMaintenance(string typeCode, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and TypeCode=@TypeCode"), GetParamArr(startDate, endDate, typeCode));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and TypeCode=@TypeCode"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, typeCode));
         }
         /// <summary>
         /// 通过中药ID和日期得到待养护的中药
         /// </summary>
         public DataTable GetUnMdcChsMaintenanceByChsMdcID(string chsMdcID, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and MdcChsRoom.ID=@ID"), GetParamArr(startDate, endDate, chsMdcID));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and MdcChsRoom.ID=@ID"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, chsMdcID));
         }
         /// <summary>
         /// 通过代码(LIKE)和日期得到待养护的中药
         /// </summary>
         public DataTable GetUnMdcChsMaintenanceByChsCode(string chsCode, DateTime startDate, DateTime endDate)
         {
-            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and ChsCode like @ChsCode"), GetParamArr(startDate, endDate, chsCode));
+            return SQLHelper.ExecuteDataTable(string.Format(SQL_UN_SELECT, SQL_UN_PERIOD + " and ChsCode like @ChsCode"), MdcMaintenanceDAL.GetParamArr(startDate, endDate, chsCode));
         }
         #endregion
 
         #region 公共方法
-        /// <summary>
-        /// 构造期间参数,value 为其后的一个条件值(按位置绑定,顺序同SQL)
-        /// </summary>
-        private OleDbParameter[] GetParamArr(DateTime startDate, DateTime endDate, params string[] value)
-        {
-            OleDbParameter[] paras = new OleDbParameter[2 + value.Length];
-            paras[0] = new OleDbParameter("@StartDate", OleDbType.Date);
-            paras[0].Value = startDate;
-            paras[1] = new OleDbParameter("@EndDate", OleDbType.Date);
-            paras[1].Value = endDate;
-            for (int i = 0; i < value.Length; i++)
-                paras[2 + i] = new OleDbParameter("@Value", value[i]);
-            return paras;
-        }
         /// <summary>
         /// 构造参数,顺序同 SQL_INSERT 与 SQL_EDIT(ID 在最后)
         /// </summary>
@@ -183,10 +169,7 @@ namespace CalmeVik.GBMMS.DAL
         /// </summary>
         public string GetNewMaintenanceID()
         {
-            string day = DateTime.Now.ToString("yyyyMMdd");
-            object max = SQLHelper.ExecuteDataTable(SQL_MAX_ID, new OleDbParameter("@ID", day + "%")).Rows[0][0];
-            int no = max == DBNull.Value ? 1 : int.Parse(max.ToString().Substring(8)) + 1;
-            return day + no.ToString("0000");
+            return MdcMaintenanceDAL.GetNewID(SQL_MAX_ID);
         }
         #endregion
     }

@@ -127,9 +127,9 @@ namespace CalmeVik.GBMMS.DAL
 
         #region 公共方法
         /// <summary>
-        /// 构造期间参数,value 为其后的一个条件值(按位置绑定,顺序同SQL)
+        /// 构造期间参数,value 为其后的一个条件值(按位置绑定,顺序同SQL);中药养护也用
         /// </summary>
-        private OleDbParameter[] GetParamArr(DateTime startDate, DateTime endDate, params string[] value)
+        internal static OleDbParameter[] GetParamArr(DateTime startDate, DateTime endDate, params string[] value)
         {
             OleDbParameter[] paras = new OleDbParameter[2 + value.Length];
             paras[0] = new OleDbParameter("@StartDate", OleDbType.Date);
@@ -184,8 +184,15 @@ namespace CalmeVik.GBMMS.DAL
         /// </summary>
         public string GetNewMaintenanceID()
         {
+            return GetNewID(SQL_MAX_ID);
+        }
+        /// <summary>
+        /// 由取当日最大ID的SQL得到新ID;中药养护也用
+        /// </summary>
+        internal static string GetNewID(string sqlMaxID)
+        {
             string day = DateTime.Now.ToString("yyyyMMdd");
-            object max = SQLHelper.ExecuteDataTable(SQL_MAX_ID, new OleDbParameter("@ID", day + "%")).Rows[0][0];
+            object max = SQLHelper.ExecuteDataTable(sqlMaxID, new OleDbParameter("@ID", day + "%")).Rows[0][0];
             int no = max == DBNull.Value ? 1 : int.Parse(max.ToString().Substring(8)) + 1;
             return day + no.ToString("0000");
         }

@@ -84,7 +84,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
                     //为报表中的参数字段赋值
                     ParameterFields paramFields = CurReportViewer.ParameterFieldInfo;

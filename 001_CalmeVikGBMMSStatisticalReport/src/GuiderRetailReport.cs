@@ -94,7 +94,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;//新添加的指定打印机
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
             }
 
 
@@ -134,13 +135,13 @@ namespace CalmeVik.GBMMS.StatisticalReport
             }
 
             // OleDb binds ? markers by position, not by name, so the start parameter must come
-            // before the end parameter. PayDate<=end only covers times up to midnight at the start
-            // of the end day.
-            String CMDText = string.Format("select (select Name from UserInfo where ID=Guider) as GuiderName, Guider,sum(RealPay) as Pays,sum(Cost) as Costs, (sum(RealPay) -sum(Cost)) as Own from Consumption,GuideRecord where ID=ConsumptionID  and PayDate>=cdate(?) and   PayDate<=cdate(?) {0} group by Guider", filterString);
+            // before the end parameter. The end parameter is the day after the end date, so the
+            // whole end day is covered.
+            String CMDText = string.Format("select (select Name from UserInfo where ID=Guider) as GuiderName, Guider,sum(RealPay) as Pays,sum(Cost) as Costs, (sum(RealPay) -sum(Cost)) as Own from Consumption,GuideRecord where ID=ConsumptionID  and PayDate>=cdate(?) and   PayDate<cdate(?) {0} group by Guider", filterString);
             OleDbParameter[] dateParams = new OleDbParameter[]
             {
                 new OleDbParameter("@startDate", param_startDate.Value.ToString()),
-                new OleDbParameter("@EndDate", param_EndDate.Value.ToString())
+                new OleDbParameter("@EndDate", DateTime.Parse(param_EndDate.Value.ToString()).AddDays(1).ToString("yyyy-MM-dd"))
             };
             Completed(50);
 
@@ -181,12 +182,12 @@ namespace CalmeVik.GBMMS.StatisticalReport
                                        GuideRecord.ConsumptionID, 
                                        Consumption.Worker as [Work]
                                 FROM (Consumption RIGHT JOIN (GuideRecord LEFT JOIN Retail ON GuideRecord.ConsumptionID = Retail.ConsumptionID) ON Consumption.ID = GuideRecord.ConsumptionID) LEFT JOIN MdcRoom ON Retail.BarCode = MdcRoom.BarCode
-                                where Retail.RetailDate>=cdate(?) and Retail.RetailDate<=cdate(?) {0} order by Retail.RetailDate ,GuideRecord.ConsumptionID", 
+                                where Retail.RetailDate>=cdate(?) and Retail.RetailDate<cdate(?) {0} order by Retail.RetailDate ,GuideRecord.ConsumptionID", 
                                 filterString);
             OleDbParameter[] dateParams = new OleDbParameter[]
             {
                 new OleDbParameter("@startDate", param_startDate.Value.ToString()),
-                new OleDbParameter("@EndDate", param_EndDate.Value.ToString())
+                new OleDbParameter("@EndDate", DateTime.Parse(param_EndDate.Value.ToString()).AddDays(1).ToString("yyyy-MM-dd"))
             };
 
 

@@ -87,7 +87,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
                     CompleteDeleget(40);
                     //报表标题
@@ -115,7 +116,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
               (select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=DrugFormCode)) as DrugForm  ,  
               iif( format(EffectiveDate,'YYYY-MM-DD')='1753-01-01','' ,cstr(EffectiveDate)) as EffectiveDate ,              
                BarCode,Name,UnitCode,LicenseTitle,Standards,ProductionFactoryCode  ,[Count] ,BatchNumber,Worker ,InStorageDate     
-                FROM InStorageHistory  where BarCode not like '%*' and InStorageDate >=cdate('{0}') and InStorageDate<=cdate('{1}') and   len(InStorageID)=11
+                FROM InStorageHistory  where BarCode not like '%*' and InStorageDate >=cdate('{0}') and InStorageDate<cdate('{1}') and   len(InStorageID)=11
               union all
                (SELECT(select Name from BaseInfo Where (MdsType='X' and NodeType='FL' and Code=TypeCode)) as Type,
               (select Name from BaseInfo Where (MdsType='X' and NodeType='DW' and Code=UnitCode)) as Unit,
@@ -124,7 +125,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
               (select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=DrugFormCode)) as DrugForm  ,  
               iif( format(EffectiveDate,'YYYY-MM-DD')='1753-01-01','' ,cstr(EffectiveDate)) as EffectiveDate ,              
                BarCode,Name,UnitCode,LicenseTitle,Standards,ProductionFactoryCode  ,[Count] ,BatchNumber,Worker ,VoucherDate as InStorageDate     
-                FROM InStorageHistory,MdcInVouchers  where  InStorageHistory.InStorageID=MdcInVouchers.ID  and BarCode not like '%*' and VoucherDate >=cdate('{0}') and VoucherDate<=cdate('{1}') order by InStorageDate)" ,dtStart.Date,dtEnd.Date)));
+                FROM InStorageHistory,MdcInVouchers  where  InStorageHistory.InStorageID=MdcInVouchers.ID  and BarCode not like '%*' and VoucherDate >=cdate('{0}') and VoucherDate<cdate('{1}') order by InStorageDate)" ,dtStart.Date,dtEnd.Date.AddDays(1))));
                     CompleteDeleget(70);
                     base.ShowReport();
                     CompleteDeleget(100);

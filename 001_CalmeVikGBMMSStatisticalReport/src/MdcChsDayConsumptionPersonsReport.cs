@@ -94,7 +94,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
                  CompleteDeleget(40);
                 //报表标题
@@ -122,11 +123,10 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 paramFields["Company"].CurrentValues.Add(company);
        
             // count(ConsumptionID) counts only rows matched in MemberConsumption, so MemberTimes
-            // is the member share of PersonTimes. Grouping is by the raw PayDate, so rows only
-            // merge when the stored values are identical, time included. Only IDs starting with
-            // 'Z' are counted.
+            // is the member share of PersonTimes. Grouping is by the day of PayDate, and the end
+            // bound is the midnight after the end day. Only IDs starting with 'Z' are counted.
             CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(@"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'YYYY-MM-DD') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
-                                    where(PayDate>=cdate('{0}') and PayDate<=cdate('{1}') and ID like 'Z%')  group by PayDate order by PayDate ",dtStart.Date,dtEnd.Date)));
+                                    where(PayDate>=cdate('{0}') and PayDate<cdate('{1}') and ID like 'Z%')  group by format(PayDate,'YYYY-MM-DD') order by format(PayDate,'YYYY-MM-DD') ",dtStart.Date,dtEnd.Date.AddDays(1))));
                 CompleteDeleget(70);
                 base.ShowReport();
                 CompleteDeleget(100);

@@ -86,7 +86,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
             CompleteDeleget(40);
             //报表标题
@@ -111,11 +112,11 @@ namespace CalmeVik.GBMMS.StatisticalReport
             company.Value = CompanyName;
             paramFields["Company"].CurrentValues.Add(company);
 
-            // Rows are grouped by the month text alone, for example "03月", so the same month in
-            // different years is merged into one row. The rows are also ordered as text, so a
-            // range that crosses a year lists 01月 before 12月.
-            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(@"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'MM月') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
-                                    where(PayDate>=cdate('{0}') and PayDate<=cdate('{1}') and ID like 'Z%')  group by format(PayDate,'MM月') order by format(PayDate,'MM月') ",dtStart.Date,dtEnd.Date)));
+            // Rows are grouped by year and month, for example "2024年03月", and ordered by that
+            // text, so a range that crosses a year lists 2024年12月 before 2025年01月. The end
+            // bound is the midnight after the end day.
+            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(@"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'YYYY年MM月') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
+                                    where(PayDate>=cdate('{0}') and PayDate<cdate('{1}') and ID like 'Z%')  group by format(PayDate,'YYYY年MM月') order by format(PayDate,'YYYY年MM月') ",dtStart.Date,dtEnd.Date.AddDays(1))));
             CompleteDeleget(70);
             base.ShowReport();
             CompleteDeleget(100);

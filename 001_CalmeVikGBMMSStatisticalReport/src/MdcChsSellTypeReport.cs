@@ -128,12 +128,13 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             ConnectReports(CurReportDocument);    //报表数据库连接         
 
-            // The paper size is set only when a named printer is configured. Unlike the other
-            // reports, this one does not check A4_RawKind for -1 here.
+            // The paper size is set only when a named printer is configured and A4_RawKind is not
+            // -1.
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
 
             completeHandler(40);
@@ -187,7 +188,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
                                    (select Name from BaseInfo Where (MdsType='Z' and NodeType='DW' and Code=MdcChsRoom.UnitCode)) as Unit,
                                    (select Name from BaseInfo Where (MdsType='Z' and NodeType='CD' and Code=MdcChsRoom.ProductionAreaCode)) as ProductionArea                                                     
                                     ,MdcChsRoom.ID,Name,TypeCode,ChsCode,MdcChsRoom.UnitCode,Standards,ProductionAreaCode   ,SumSell.ChsMdcID,SumSell.SumCount ,SumSell.Cost ,SumSell.RealPay     ,SumSell.RealPay - SumSell.Cost as InCome  ,iif(SumSell.RealPay=0,0, (SumSell.RealPay-SumSell.Cost)*100/ SumSell.RealPay) as   InComePer                               
-                                   FROM MdcChsRoom ,(select ChsMdcID, sum( Count) as SumCount,  sum(InPrice*[Count]) as Cost,sum(OutPrice*[Count]*Discount/100) as RealPay from RetailChs where ConsumptionID not like 'P%' and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}')   {2}  group by ChsMdcID) as SumSell
+                                   FROM MdcChsRoom ,(select ChsMdcID, sum( Count) as SumCount,  sum(InPrice*[Count]) as Cost,sum(OutPrice*[Count]*Discount/100) as RealPay from RetailChs where ConsumptionID not like 'P%' and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}')   {2}  group by ChsMdcID) as SumSell
                                 where MdcChsRoom.ID=SumSell.ChsMdcID  order by TypeCode,ID";
             OleDbParameter[] parameters = null;
 
@@ -199,7 +200,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
                               (select Name from BaseInfo Where (MdsType='Z' and NodeType='DW' and Code=MdcChsRoom.UnitCode)) as Unit,
                               (select Name from BaseInfo Where (MdsType='Z' and NodeType='CD' and Code=MdcChsRoom.ProductionAreaCode)) as ProductionArea                                                     
                                ,MdcChsRoom.ID,Name,TypeCode,ChsCode,MdcChsRoom.UnitCode,Standards,ProductionAreaCode   ,SumSell.ChsMdcID,SumSell.SumCount ,SumSell.Cost ,SumSell.RealPay ,SumSell.RealPay - SumSell.Cost as InCome    ,iif(SumSell.RealPay=0,0,(SumSell.RealPay-SumSell.Cost)*100/ SumSell.RealPay)  as   InComePer                                      
-                               FROM MdcChsRoom ,(select ChsMdcID, sum( Count) as SumCount,  sum(InPrice*[Count])  as Cost,sum(OutPrice*[Count]*Discount/100) as RealPay from RetailChs where ConsumptionID not like 'P%' and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}') {2}  group by ChsMdcID) as SumSell
+                               FROM MdcChsRoom ,(select ChsMdcID, sum( Count) as SumCount,  sum(InPrice*[Count])  as Cost,sum(OutPrice*[Count]*Discount/100) as RealPay from RetailChs where ConsumptionID not like 'P%' and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') {2}  group by ChsMdcID) as SumSell
                             where MdcChsRoom.ID=SumSell.ChsMdcID  and TypeCode=? order by TypeCode,ID";
                 // OLE DB binds parameters by position, not by name. The name "@TypeCode" is only a
                 // label.
@@ -216,9 +217,9 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 strOut = " and ConsumptionID not like 'C%'";
             }
 
-            // The dates are placed in the SQL text using .Date, so each bound is midnight of the
-            // chosen day.
-            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date, dDate.Date, strOut), parameters));
+            // The dates are placed in the SQL text using .Date; the end bound is the midnight after
+            // the end day.
+            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date, dDate.Date.AddDays(1), strOut), parameters));
             
             completeHandler(75);
 

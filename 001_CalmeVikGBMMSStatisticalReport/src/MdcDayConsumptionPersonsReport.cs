@@ -84,7 +84,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;//新添加的指定打印机
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
             }
 
             Completed(40);
@@ -117,13 +118,13 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             //获得数据
             string CMDText = @"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'YYYY-MM-DD') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
-                                    where(PayDate>=cdate(?) and PayDate<=cdate(?) and ID like 'X%')  group by PayDate order by PayDate ";
+                                    where(PayDate>=cdate(?) and PayDate<cdate(?) and ID like 'X%')  group by format(PayDate,'YYYY-MM-DD') order by format(PayDate,'YYYY-MM-DD') ";
             OleDbParameter startParam = new OleDbParameter("@StartDate", OleDbType.Date);
-            // The dates are passed as typed Date values with the time removed, so the end day only
-            // matches PayDate values at exactly midnight.
+            // The dates are passed as typed Date values with the time removed; the end bound is the
+            // midnight after the end day, so the whole end day is counted.
             startParam.Value = date.Date;
             OleDbParameter endParam = new OleDbParameter("@EndDate", OleDbType.Date);
-            endParam.Value = endDate.Date;
+            endParam.Value = endDate.Date.AddDays(1);
 
             // The ? markers bind by position: start date first, then end date.
             this.CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(CMDText, new OleDbParameter[] { startParam, endParam }));

@@ -85,7 +85,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;//新添加的指定打印机
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
             }
 
             Completed(40);
@@ -114,14 +115,14 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
 
             //获得数据
-            string CMDText = @"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'MM月') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
-                                    where(PayDate>=cdate(?) and PayDate<=cdate(?) and ID like 'X%')  group by format(PayDate,'MM月') order by format(PayDate,'MM月') ";
+            string CMDText = @"select count(ID) as PersonTimes,count(ConsumptionID ) as MemberTimes  ,format(PayDate,'YYYY年MM月') as [Date] from Consumption  left  OUTER JOIN MemberConsumption on Consumption.ID=MemberConsumption.ConsumptionID  
+                                    where(PayDate>=cdate(?) and PayDate<cdate(?) and ID like 'X%')  group by format(PayDate,'YYYY年MM月') order by format(PayDate,'YYYY年MM月') ";
             OleDbParameter startParam = new OleDbParameter("@StartDate", OleDbType.Date);
-            // Times are stripped from the dates, so PayDate values later on the end day fall
-            // outside the range.
+            // Times are stripped from the dates; the end bound is the midnight after the end day,
+            // so the whole end day is counted.
             startParam.Value = date.Date;
             OleDbParameter endParam = new OleDbParameter("@EndDate", OleDbType.Date);
-            endParam.Value = endDate.Date;
+            endParam.Value = endDate.Date.AddDays(1);
 
             this.CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(CMDText, new OleDbParameter[] { startParam, endParam }));
             Completed(70);

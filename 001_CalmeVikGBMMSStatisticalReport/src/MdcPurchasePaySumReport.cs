@@ -163,10 +163,10 @@ namespace CalmeVik.GBMMS.StatisticalReport
             // barcodes ending in '*' are left out. Totals are split by supplier and PayState, so
             // one supplier can appear once per payment state.
             string strSql = "SELECT  (select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=SupplyFactoryCode))as SupplyFactory , SupplyFactoryCode,PayState,  sum(Price*[Count]) as InSum FROM (" +
-                            "  select [Count], Price ,MdcInVouchers.*  from MdcInVouchers,InStorageHistory where MdcInVouchers.ID=InStorageHistory.InStorageID  and  BarCode not like '%*'  and   VoucherDate>=cdate('{0}') and VoucherDate<=cdate('{1}')) tempInStorageHistory group by PayState,SupplyFactoryCode ";
+                            "  select [Count], Price ,MdcInVouchers.*  from MdcInVouchers,InStorageHistory where MdcInVouchers.ID=InStorageHistory.InStorageID  and  BarCode not like '%*'  and   VoucherDate>=cdate('{0}') and VoucherDate<cdate('{1}')) tempInStorageHistory group by PayState,SupplyFactoryCode ";
 
             // This query has no {2} slot and no parameters, so it covers all suppliers.
-            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.ToString()));
+            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.AddDays(1).ToString()));
 
             CurReportDocument.SetDataSource(table);
 

@@ -179,7 +179,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
               (select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=SupplyFactoryCode)) as SupplyFactory ,RetailDate,
                MdcRoom.BarCode,Name,TypeCode,ChsCode,MdcRoom.UnitCode,LicenseTitle,Standards,ProductionFactoryCode  ,SumSell.SumCount,SumSell.Cost,SumSell.RealPay , SumSell.RealPay-SumSell.Cost as InCome                   
                 FROM MdcRoom , (select Retail.BarCode,SupplyFactoryCode,RetailDate, sum( Retail.Count) as SumCount,  sum(InPrice*[Retail.Count])  as Cost,sum(OutPrice*[Retail.Count]*Discount/100) as RealPay 
-               from (select distinct Retail.*, SupplyFactoryCode from   Retail , InStorageHistory  where   Retail.BarCode= InStorageHistory.BarCode  and Retail.InStorageDate= InStorageHistory.InStorageDate ) where ConsumptionID not like 'P%' and    RetailDate>=Cdate('{0}') and RetailDate<=Cdate('{1}') {2} group by Retail.BarCode,SupplyFactoryCode,RetailDate)     as SumSell   
+               from (select distinct Retail.*, SupplyFactoryCode from   Retail , InStorageHistory  where   Retail.BarCode= InStorageHistory.BarCode  and Retail.InStorageDate= InStorageHistory.InStorageDate ) where ConsumptionID not like 'P%' and    RetailDate>=Cdate('{0}') and RetailDate<Cdate('{1}') {2} group by Retail.BarCode,SupplyFactoryCode,RetailDate)     as SumSell   
                where MdcRoom.BarCode=SumSell.BarCode order by TypeCode,MdcRoom.BarCode";
             OleDbParameter[] parameters = null;
             if (bindType.Code != "")
@@ -192,7 +192,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
               (select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=SupplyFactoryCode)) as SupplyFactory ,RetailDate,
                MdcRoom.BarCode,Name,TypeCode,ChsCode,MdcRoom.UnitCode,LicenseTitle,Standards,ProductionFactoryCode  ,SumSell.SumCount,SumSell.Cost,SumSell.RealPay , SumSell.RealPay-SumSell.Cost as InCome                   
                 FROM MdcRoom , (select Retail.BarCode,SupplyFactoryCode,RetailDate, sum( Retail.Count) as SumCount,  sum(InPrice*[Retail.Count])  as Cost,sum(OutPrice*[Retail.Count]*Discount/100) as RealPay 
-               from (select distinct Retail.*, SupplyFactoryCode from   Retail , InStorageHistory  where   Retail.BarCode= InStorageHistory.BarCode  and Retail.InStorageDate= InStorageHistory.InStorageDate ) where ConsumptionID not like 'P%' and   SupplyFactoryCode=? and RetailDate>=Cdate('{0}') and RetailDate<=Cdate('{1}') {2} group by Retail.BarCode,SupplyFactoryCode,RetailDate)     as SumSell   
+               from (select distinct Retail.*, SupplyFactoryCode from   Retail , InStorageHistory  where   Retail.BarCode= InStorageHistory.BarCode  and Retail.InStorageDate= InStorageHistory.InStorageDate ) where ConsumptionID not like 'P%' and   SupplyFactoryCode=? and RetailDate>=Cdate('{0}') and RetailDate<Cdate('{1}') {2} group by Retail.BarCode,SupplyFactoryCode,RetailDate)     as SumSell   
                where MdcRoom.BarCode=SumSell.BarCode order by TypeCode,MdcRoom.BarCode";
                 parameters = new OleDbParameter[] { new OleDbParameter("@SupplyFactoryCode", bindType.Code) };
             }
@@ -206,9 +206,9 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 strOut = " and ConsumptionID not like 'C%'";
             }
 
-            // Both date bounds are midnight of the chosen days, formatted with the current culture
-            // and parsed by cdate.
-            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.ToString(), strOut), parameters);
+            // The bounds are midnight of the start day and the midnight after the end day,
+            // formatted with the current culture and parsed by cdate.
+            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.AddDays(1).ToString(), strOut), parameters);
 
             CurReportDocument.SetDataSource(table);
 

@@ -184,12 +184,12 @@ namespace CalmeVik.GBMMS.StatisticalReport
             // twice. Barcodes ending in '*' are left out. Totals are grouped per day and supplier,
             // for example Price 2.5 and Count 40 give InSum 100.
             string strSql ="SELECT  (select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=SupplyFactoryCode))as SupplyFactory , SupplyFactoryCode,InsertDate as VoucherDate ,  sum(Price*[Count]) as InSum FROM (\r\n"+ 
-                                "                                select InStorageHistory.* ,InStorageDate as InsertDate from InStorageHistory where  BarCode not like '%*' and InStorageDate>=cdate('{0}') and InStorageDate<=cdate('{1}') and len(InStorageID)=11 {2} UNION all\r\n"+
-                                "                                select InStorageHistory.* ,VoucherDate as InsertDate from MdcInVouchers,InStorageHistory where MdcInVouchers.ID=InStorageHistory.InStorageID  and  BarCode not like '%*' and   VoucherDate>=cdate('{0}') and VoucherDate<=cdate('{1}') {2}) tempInStorageHistory group by InsertDate,SupplyFactoryCode order by InsertDate";
+                                "                                select InStorageHistory.* ,InStorageDate as InsertDate from InStorageHistory where  BarCode not like '%*' and InStorageDate>=cdate('{0}') and InStorageDate<cdate('{1}') and len(InStorageID)=11 {2} UNION all\r\n"+
+                                "                                select InStorageHistory.* ,VoucherDate as InsertDate from MdcInVouchers,InStorageHistory where MdcInVouchers.ID=InStorageHistory.InStorageID  and  BarCode not like '%*' and   VoucherDate>=cdate('{0}') and VoucherDate<cdate('{1}') {2}) tempInStorageHistory group by InsertDate,SupplyFactoryCode order by InsertDate";
 
-            // Each date is cut to midnight before its default string form is placed in the SQL and
-            // parsed by cdate.
-            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.ToString(), S), parameters);
+            // Each date is cut to midnight (the end date to the midnight after it) before its
+            // default string form is placed in the SQL and parsed by cdate.
+            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.AddDays(1).ToString(), S), parameters);
 
             CurReportDocument.SetDataSource(table);
 

@@ -93,7 +93,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;
             }
                 CompleteDeleget(40);
                 //报表标题
@@ -125,17 +126,17 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 string str = @" select distinct InStorageHistory.Name as MdcName,BatchNumber,iif( Sex ,'女' ,'男') as Sex ,                                        
                                         (select Name from BaseInfo Where (MdsType='X' and NodeType='DW' and Code =UnitCode)) as Unit ,
                                           (select Name from BaseInfo Where (MdsType='X' and NodeType='SC' and Code =ProductionFactoryCode )) as ProductionFactory ,
-                             TempRetail.* from InStorageHistory, ( select BarCode,[Count],RetailDate,InStorageDate, RegisterPrescribe.* from   Retail,RegisterPrescribe where Retail.ConsumptionID=RegisterPrescribe.ConsumptionID and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}') ) as TempRetail where InStorageHistory.BarCode=TempRetail.BarCode  {2}   and InStorageHistory.InStorageDate=TempRetail.InStorageDate order by ConsumptionID";
+                             TempRetail.* from InStorageHistory, ( select BarCode,[Count],RetailDate,InStorageDate, RegisterPrescribe.* from   Retail,RegisterPrescribe where Retail.ConsumptionID=RegisterPrescribe.ConsumptionID and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') ) as TempRetail where InStorageHistory.BarCode=TempRetail.BarCode  {2}   and InStorageHistory.InStorageDate=TempRetail.InStorageDate order by ConsumptionID";
                 //查询分类
                 if (bind.Code != "*")
                 {
                     // The selected type code is written straight into the SQL text.
-                    str = string.Format(str, dtStart.Date,dtEnd.Date, string.Format(" and TypeCode='{0}' ",bind.Code));
+                    str = string.Format(str, dtStart.Date,dtEnd.Date.AddDays(1), string.Format(" and TypeCode='{0}' ",bind.Code));
 
                 }
                 else
                 {
-                    str = string.Format(str, dtStart.Date,dtEnd.Date, "");
+                    str = string.Format(str, dtStart.Date,dtEnd.Date.AddDays(1), "");
                 }
                 //填充数据源
                 CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(str));

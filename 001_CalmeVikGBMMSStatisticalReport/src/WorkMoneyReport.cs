@@ -94,7 +94,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             if (SysDispositionFCD.ReportPrinter != "默认打印机")
             {
                 CurReportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;//新添加的指定打印机
-                CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
+                if (SysDispositionFCD.A4_RawKind > -1)
+                    CurReportDocument.PrintOptions.PaperSize = (PaperSize)SysDispositionFCD.A4_RawKind;//都使用A4的
             }
 
             Completed(30);
@@ -123,13 +124,13 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             //获得数据
             string CMDText = @"select  (select Name from UserInfo where ID=Guider) as GuiderName,Guider,sum( [Count]*WorkMoney) as WorkedMoney from MdcRoom ,
-                                            (SELECT Retail.BarCode,Retail.RetailDate,[Count],Guider from GuideRecord,Retail where GuideRecord.ConsumptionID=Retail.ConsumptionID and  Retail.RetailDate>=cdate(?) and Retail.RetailDate<=cdate(?)) GuideRecordTemp
+                                            (SELECT Retail.BarCode,Retail.RetailDate,[Count],Guider from GuideRecord,Retail where GuideRecord.ConsumptionID=Retail.ConsumptionID and  Retail.RetailDate>=cdate(?) and Retail.RetailDate<cdate(?)) GuideRecordTemp
                                             where MdcRoom.BarCode=GuideRecordTemp.BarCode and WorkMoney>0 group by Guider";
             // The ? markers are bound by position: start date first, then end date.
             OleDbParameter[] dateParams = new OleDbParameter[]
             {
                 new OleDbParameter("@startDate", param_startDate.Value.ToString()),
-                new OleDbParameter("@EndDate", param_EndDate.Value.ToString())
+                new OleDbParameter("@EndDate", DateTime.Parse(param_EndDate.Value.ToString()).AddDays(1).ToString("yyyy-MM-dd"))
             };
             Completed(50);
             this.CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(CMDText, dateParams));
@@ -160,12 +161,12 @@ namespace CalmeVik.GBMMS.StatisticalReport
                                        Guider, 
                                        ConsumptionID                                    
                                 FROM  MdcRoom ,
-                                            (SELECT Retail.BarCode,Retail.RetailDate,[Count],Guider ,GuideRecord.ConsumptionID,UnitCode from GuideRecord,Retail where GuideRecord.ConsumptionID=Retail.ConsumptionID and  Retail.RetailDate>=cdate(?) and Retail.RetailDate<=cdate(?)) GuideRecordTemp
+                                            (SELECT Retail.BarCode,Retail.RetailDate,[Count],Guider ,GuideRecord.ConsumptionID,UnitCode from GuideRecord,Retail where GuideRecord.ConsumptionID=Retail.ConsumptionID and  Retail.RetailDate>=cdate(?) and Retail.RetailDate<cdate(?)) GuideRecordTemp
                                             where MdcRoom.BarCode=GuideRecordTemp.BarCode and WorkMoney>0 order by GuideRecordTemp.RetailDate ,ConsumptionID";
             OleDbParameter[] dateParams = new OleDbParameter[]
             {
                 new OleDbParameter("@startDate", param_startDate.Value.ToString()),
-                new OleDbParameter("@EndDate", param_EndDate.Value.ToString())
+                new OleDbParameter("@EndDate", DateTime.Parse(param_EndDate.Value.ToString()).AddDays(1).ToString("yyyy-MM-dd"))
             };
 
 

@@ -106,6 +106,7 @@ namespace CalmeVik.GBMMS.Tests
         public void Show_OnNoData_ShowsAnEmptyReport_OnSeededRows_ShowsWhatItsSqlSelects(Type type, string column, string expected)
         {
             TestDb.Fresh();
+            SysDispositionFCD.ReportPrinter = "报表打印机";
             ReportBase report = (ReportBase)Activator.CreateInstance(type);
 
             Assert.Equal(100, Run(report).Last());
@@ -115,6 +116,53 @@ namespace CalmeVik.GBMMS.Tests
             Run(report);
             Assert.Equal(expected, Values(report.CurReportDocument.DataSource, column));
             Assert.Equal(report.Title, ((ParameterDiscreteValue)report.CurReportViewer.ParameterFieldInfo["ReportTitle"].CurrentValues[0]).Value);
+            // no A4 paper kind found for the printer (-1): the template's paper size stays
+            Assert.Equal("报表打印机", report.CurReportDocument.PrintOptions.PrinterName);
+            Assert.Equal(PaperSize.DefaultPaperSize, report.CurReportDocument.PrintOptions.PaperSize);
+        }
+
+        [Theory]
+        [InlineData(typeof(InMdcReport), 1, "BarCode", "6901,6902")]
+        [InlineData(typeof(RegisterPrescribeReport), 0, "MdcName", "布洛芬,阿莫西林")]
+        [InlineData(typeof(GuiderRetailReport), 0, "Own", "13")]
+        [InlineData(typeof(WorkMoneyReport), 0, "WorkedMoney", "3")]
+        [InlineData(typeof(MdcDayConsumptionPersonsReport), 0, "PersonTimes", "2")]
+        [InlineData(typeof(MdcMonthConsumptionPersonsReport), 0, "MemberTimes", "1")]
+        [InlineData(typeof(MdcChsDayConsumptionPersonsReport), 0, "PersonTimes", "1")]
+        [InlineData(typeof(MdcChsMonthConsumptionPersonsReport), 0, "PersonTimes", "1")]
+        [InlineData(typeof(MdcChsSellTypeReport), 0, "InCome", "2,4")]
+        [InlineData(typeof(MdcPurchaseSumReport), 1, "InSum", "48,50")]
+        [InlineData(typeof(MdcPurchasePaySumReport), 1, "SupplyFactory", "乙供应商")]
+        [InlineData(typeof(MdcPurchaseSellDetailSumReport), 0, "SupplyFactory", "乙供应商,甲供应商")]
+        public void Show_EndDateIsTheDayOfTheRows_CountsThatWholeDay(Type type, int daysBeforeSold, string column, string expected)
+        {
+            TestDb.Fresh();
+            Seed();
+            ReportBase report = (ReportBase)Activator.CreateInstance(type);
+            ((DateTimePicker)report.ParametControl.Controls["dtpEnd"]).Value = Sold.Date.AddDays(-daysBeforeSold);
+
+            Run(report);
+            Assert.Equal(expected, Values(report.CurReportDocument.DataSource, column));
+        }
+
+        [Theory]
+        [InlineData(typeof(MdcDayConsumptionPersonsReport), "X", "2024-03-10,2024-12-10,2025-03-10")]
+        [InlineData(typeof(MdcChsDayConsumptionPersonsReport), "Z", "2024-03-10,2024-12-10,2025-03-10")]
+        [InlineData(typeof(MdcMonthConsumptionPersonsReport), "X", "2024年03月,2024年12月,2025年03月")]
+        [InlineData(typeof(MdcChsMonthConsumptionPersonsReport), "Z", "2024年03月,2024年12月,2025年03月")]
+        public void ConsumptionPersonsReports_GiveOneRowPerDayOrMonthOfEachYear_InDateOrder(Type type, string prefix, string dates)
+        {
+            TestDb.Fresh();
+            SQLHelper.ExecuteNonQuery(CommandType.Text, string.Format("insert into Consumption (ID, PayDate) values ('{0}1','2024-03-10 09:00:00'),"
+                + "('{0}2','2024-03-10 15:30:00'),('{0}3','2024-12-10 10:00:00'),('{0}4','2025-03-10 10:00:00')", prefix));
+            ReportBase report = (ReportBase)Activator.CreateInstance(type);
+            ((DateTimePicker)report.ParametControl.Controls["dtpStart"]).Value = new DateTime(2024, 3, 1);
+            ((DateTimePicker)report.ParametControl.Controls["dtpEnd"]).Value = new DateTime(2025, 3, 31);
+
+            Run(report);
+            DataRow[] rows = report.CurReportDocument.DataSource.Rows.Cast<DataRow>().ToArray();
+            Assert.Equal(dates, string.Join(",", rows.Select(r => r["Date"])));
+            Assert.Equal("2,1,1", string.Join(",", rows.Select(r => r["PersonTimes"])));
         }
 
         [Theory]
@@ -142,6 +190,7 @@ namespace CalmeVik.GBMMS.Tests
             TestDb.Fresh();
             Seed();
             ReportBase report = (ReportBase)Activator.CreateInstance(type);
+            ((DateTimePicker)report.ParametControl.Controls["dtpEnd"]).Value = Sold.Date;
             // as a double-click on a row of the viewer's page does
             Run(report, delegate
             {

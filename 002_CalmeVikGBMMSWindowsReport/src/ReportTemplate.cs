@@ -78,7 +78,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
                 _Completed(20);
 
@@ -165,7 +166,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(15);
@@ -254,7 +256,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -340,8 +343,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                            [Count], InCount,InPrice*[Count] as Cost FROM MdcBatch";
             // The document is read back from the viewer that raised the drill-down. Subreport 0 is
             // then given every batch row, with no filter in this query.
-            reportDocument = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
-            reportDocument.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql, null));
+            ReportDocument clicked = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
+            clicked.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql, null));
         }
 
         /// <summary>
@@ -352,8 +355,8 @@ namespace CalmeVik.GBMMS.Windows.Report
             string sql = @"SELECT   InStorageDate, ID,InPrice,[Count],InCount,(inPrice*[Count]) as Cost   FROM MdcChsBatch";
             // The document is read back from the viewer, and subreport 0 receives every
             // Chinese-medicine batch row without a filter.
-            reportDocument = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
-            reportDocument.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql));
+            ReportDocument clicked = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Control)source).Parent).ReportSource as ReportDocument;
+            clicked.Subreports[0].SetDataSource(SQLHelper.ExecuteDataTable(sql));
         }
 
         /// <summary>
@@ -380,7 +383,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
 
@@ -488,7 +492,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -541,8 +546,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                                       , Retail.ConsumptionID, Consumption.Worker,-InPrice*Retail.[Count]  as CheckInPrice,-OutPrice*Retail.[Count] as CheckOutPrice
                                               FROM ((Consumption RIGHT OUTER JOIN  Retail ON Consumption.ID = Retail.ConsumptionID) LEFT OUTER JOIN
                                               MdcRoom ON Retail.BarCode = MdcRoom.BarCode)
-                                              where IsUnSell=0 and Retail.BarCode not like '%*' and Retail.[Count]<>0  and Retail.ConsumptionID like 'P%' and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}') order by TypeCode,MdcRoom.BarCode"
-                          , start.Date.ToString(), end.Date.ToString())));
+                                              where IsUnSell=0 and Retail.BarCode not like '%*' and Retail.[Count]<>0  and Retail.ConsumptionID like 'P%' and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') order by TypeCode,MdcRoom.BarCode"
+                          , start.Date.ToString(), end.Date.AddDays(1).ToString())));
                 }
                 _Completed(75);
                 Show(title, true);
@@ -586,7 +591,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -633,8 +639,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                                       ,(select sum(Count) from MdcChsBatch where MdcChsBatch.ID=MdcChsRoom.ID)  as [Count],-RetailChs.[Count] as CheckCount,-RetailChs.[Count]*InPrice as CheckInPrice,-RetailChs.[Count]*OutPrice as CheckOutPrice
                                                       ,MdcChsRoom.[ID],Name,TypeCode,ChsCode,MdcChsRoom.UnitCode,Standards,ProductionAreaCode,MinStorage,MaxStorage ,Consumption.Worker,RetailChs.RetailDate   ,RetailChs.ConsumptionID                                         
                                                       FROM ((Consumption RIGHT OUTER JOIN RetailChs ON  Consumption.ID = RetailChs.ConsumptionID) LEFT OUTER JOIN MdcChsRoom ON RetailChs.ChsMdcID = MdcChsRoom.ID)
-                                                      where IsUnSell=0  and RetailChs.ChsMdcID not like '%*' and RetailChs.[Count]<>0 and  RetailChs.ConsumptionID like 'P%' and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}')   order by TypeCode,MdcChsRoom.ID"
-                       , start.Date.ToString(), end.Date.ToString())));
+                                                      where IsUnSell=0  and RetailChs.ChsMdcID not like '%*' and RetailChs.[Count]<>0 and  RetailChs.ConsumptionID like 'P%' and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}')   order by TypeCode,MdcChsRoom.ID"
+                       , start.Date.ToString(), end.Date.AddDays(1).ToString())));
                 }
                 _Completed(75);
                 Show(title, true);
@@ -702,7 +708,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -843,7 +850,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -949,7 +957,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -1077,7 +1086,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -1188,7 +1198,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -1267,7 +1278,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(20);
@@ -1397,7 +1409,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(30);
@@ -1462,7 +1475,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(30);
@@ -1549,7 +1563,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
                 _Completed(15);
 
@@ -1595,8 +1610,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                         ,InStorageDate,MaintenancePerson,MaintenanceCount,MaintenanceDate,MaintenanceInfo,[Memo],BatchNumber
                                     FROM MdcMaintenance LEFT OUTER JOIN
                                MdcRoom ON  MdcMaintenance.BarCode =  MdcRoom.BarCode where IsUnSell=0 and MdcMaintenance.BarCode not like '%*'  and
-                                      MaintenanceDate>=cdate('{0}') and MaintenanceDate<=cdate('{1}')  order by TypeCode"
-                              , start.Date.ToString(), end.Date.ToString())));
+                                      MaintenanceDate>=cdate('{0}') and MaintenanceDate<cdate('{1}')  order by TypeCode"
+                              , start.Date.ToString(), end.Date.AddDays(1).ToString())));
                 }
                 else
                 {
@@ -1657,7 +1672,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
                 _Completed(15);
 
@@ -1702,8 +1718,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                       ,InStorageDate,MaintenancePerson,MaintenanceCount,MaintenanceDate,MaintenanceInfo,[Memo]
                                     FROM MdcChsMaintenance LEFT OUTER JOIN
                                MdcChsRoom ON  MdcChsMaintenance.ChsMdcID =  MdcChsRoom.ID where IsUnSell=0 and MdcChsMaintenance.ChsMdcID not like '%*'  and
-                                      MaintenanceDate>=cdate('{0}') and MaintenanceDate<=cdate('{1}')  order by TypeCode"
-                              , start.Date.ToString(), end.Date.ToString())));
+                                      MaintenanceDate>=cdate('{0}') and MaintenanceDate<cdate('{1}')  order by TypeCode"
+                              , start.Date.ToString(), end.Date.AddDays(1).ToString())));
                 }
                 else
                 {
@@ -1750,7 +1766,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
                 _Completed(15);
 
@@ -1802,8 +1819,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                             (select Name from BaseInfo Where (MdsType='X' and NodeType='DW' and Code =  UnitCode )) as Unit,
                                               OutPrice,Discount,Count
                                               from MemberConsumption ,Retail where MemberConsumption.ConsumptionID=Retail.ConsumptionID and MemberConsumption.ConsumptionID like '%X%'
-                                             and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}') and IdentityCard =? and CardID=?", startDate.Date,
-                                                          endDate.Date), CreateParameters(identfy, id));
+                                             and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') and IdentityCard =? and CardID=?", startDate.Date,
+                                                          endDate.Date.AddDays(1)), CreateParameters(identfy, id));
 
                 _Completed(55);
 
@@ -1817,8 +1834,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                                                 (select Name from BaseInfo Where (MdsType='Z' and NodeType='CD' and Code =(select ProductionAreaCode from MdcChsRoom where MdcChsRoom.ID= RetailChs.ChsMdcID) )) as ProductionFactoryName ,
                                                 (select Name from BaseInfo Where (MdsType='Z' and NodeType='DW' and Code =  UnitCode )) as Unit,
                                                   OutPrice,Discount,Count                                                  
-                                                  from MemberConsumption ,RetailChs where MemberConsumption.ConsumptionID=RetailChs.ConsumptionID and MemberConsumption.ConsumptionID like '%Z%'and RetailDate>=cdate('{0}') and RetailDate<=cdate('{1}') and IdentityCard =? and CardID=?", startDate.Date,
-                                                endDate.Date), CreateParameters(identfy, id));
+                                                  from MemberConsumption ,RetailChs where MemberConsumption.ConsumptionID=RetailChs.ConsumptionID and MemberConsumption.ConsumptionID like '%Z%'and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') and IdentityCard =? and CardID=?", startDate.Date,
+                                                endDate.Date.AddDays(1)), CreateParameters(identfy, id));
 
 
                 _Completed(60);
@@ -1895,7 +1912,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
                 _Completed(15);
 
@@ -1979,7 +1997,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 if (SysDispositionFCD.ReportPrinter != "默认打印机")
                 {
                     reportDocument.PrintOptions.PrinterName = SysDispositionFCD.ReportPrinter;
-                    reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
+                    if (SysDispositionFCD.A4_RawKind > -1)
+                        reportDocument.PrintOptions.PaperSize = (CrystalDecisions.Shared.PaperSize)SysDispositionFCD.A4_RawKind;
                 }
 
                 _Completed(15);
@@ -2076,8 +2095,13 @@ namespace CalmeVik.GBMMS.Windows.Report
         /// </summary>
         private static void FormClosed(object sender, FormClosedEventArgs e)
         {
-            // When any report window closes, the most recently loaded document is released.
-            Dispose();
+            // The closed window's own document is released. Dispose runs only when the shared
+            // field holds that document, so a newer report's document stays loaded.
+            ReportDocument closed = ((CrystalDecisions.Windows.Forms.CrystalReportViewer)((Form)sender).Controls[0]).ReportSource as ReportDocument;
+            if (closed == reportDocument)
+                Dispose();
+            else
+                closed.Close();
         }
 
         /// <summary>

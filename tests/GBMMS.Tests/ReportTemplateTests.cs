@@ -144,6 +144,31 @@ namespace CalmeVik.GBMMS.Tests
             Assert.Equal("Z1", Doc.Subreports[0].DataSource.Rows.Cast<DataRow>().Single()["ID"]);
         }
 
+        [Theory]
+        [InlineData("MdcRoomReport")]
+        [InlineData("MdcChsRoomReport")]
+        public void OlderRoomReportWindow_DrillsDownAndReleasesOnlyItsOwnDocument(string report)
+        {
+            Exec(@"insert into MdcRoom (BarCode, Name, IsUnSell) values ('B1','阿莫西林',0); insert into MdcChsRoom (ID, Name, IsUnSell) values ('Z1','黄芪',0);
+                   insert into MdcBatch (BarCode, InStorageDate, Count) values ('B1','2024-01-01 00:00:00',3);
+                   insert into MdcChsBatch (ID, InStorageDate, Count) values ('Z1','2024-01-01 00:00:00',80)");
+            typeof(ReportTemplate).GetMethod(report).Invoke(null, new object[] { GBMMS_PaperSize.A4 });
+            CrystalReportViewer roomViewer = ReportTemplate.CurReportViewer;
+            ReportDocument roomDoc = Doc;
+            Form roomWindow = Application.OpenForms.Cast<Form>().Last();
+            ReportTemplate.InterPlanReport(GBMMS_PaperSize.A4);
+            ReportDocument planDoc = Doc;
+
+            DrillDown(roomViewer);
+            Assert.Single(roomDoc.Subreports[0].DataSource.Rows);
+            roomWindow.Close();
+            Assert.False(roomDoc.IsLoaded);
+            Assert.True(planDoc.IsLoaded);
+            // Dispose still releases the newest report's document
+            ReportTemplate.Dispose();
+            Assert.False(planDoc.IsLoaded);
+        }
+
         [Fact]
         public void CheckMdcStorageReport_ShowsStockCheckRowsOfTheRange()
         {

@@ -1552,8 +1552,9 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                     // consult from now on.
                     selectTakeMdcPermission = takeMdcPermission;
                     // CheckRolePermission sets btnTackMdc.Enabled from the newly assigned
-                    // permission alone. This replaces the value set in the state branch above.
+                    // permission, and a collected or empty side then keeps it disabled.
                     CheckRolePermission();
+                    btnTackMdc.Enabled &= lblMdcNo.Name.Equals("0") | string.IsNullOrEmpty(lblMdcNo.Name);
                 }
                 else
                 {
@@ -1588,6 +1589,7 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                     // consult from now on.
                     selectTakeMdcPermission = takeMdcChsPermission;
                     CheckRolePermission();
+                    btnTackMdc.Enabled &= lblMdcChsNo.Name.Equals("0") | string.IsNullOrEmpty(lblMdcChsNo.Name);
                 }
 
             }
@@ -1691,6 +1693,8 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                     lblMdcChsNo.Name = "6";
                     lblTakeState.Text = "已取";
                 }
+                //已取时 药品取药不可用
+                btnTackMdc.Enabled = false;
                 //清除数据
                 if (lblMdcChsNo.Name.Equals("6") & lblMdcNo.Name.Equals("6"))
                 {

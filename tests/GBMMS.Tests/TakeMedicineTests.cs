@@ -109,8 +109,14 @@ namespace CalmeVik.GBMMS.Tests
             Assert.Equal(4L, Scalar("select State from PrescriptionInfo where ID='ZR2024000001'"));
             Assert.Equal(0L, Scalar("select State from RetailFees where ItemID='XR2024000001'"));
             Assert.Equal(15L, Scalar("select State from PatientInfo where ID='P001'"));
-
+            // the collected slip can't be taken again, here or after coming back to its tab
+            Assert.False(Ctl<Button>("btnTackMdc").Enabled);
             TabControl tabs = Ctl<TabControl>("tabSellMdc");
+            tabs.SelectedTab = Ctl<TabPage>("tabMdcPage");
+            Assert.True(Ctl<Button>("btnTackMdc").Enabled);
+            tabs.SelectedTab = Ctl<TabPage>("tabMdcChsPage");
+            Assert.False(Ctl<Button>("btnTackMdc").Enabled);
+
             tabs.SelectedTab = Ctl<TabPage>("tabMdcPage");
             Assert.Equal("XR2024000001", Ctl<Label>("lblRHPS_NO").Text);
             Ctl<Button>("btnTackMdc").PerformClick();

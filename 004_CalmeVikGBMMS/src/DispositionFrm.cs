@@ -162,7 +162,7 @@ namespace CalmeVik.GBMMS {
                 ListViewItem lvi = new ListViewItem();
                 lvi.Name = mdstype.Code;
                 lvi.Text = mdstype.Name;
-                if (types.IndexOf(mdstype.Code) > -1)
+                if (Array.IndexOf(types.Split('|'), mdstype.Code) > -1)
                     lvi.Checked = true;
                 chkList.Items.Add(lvi);
             }

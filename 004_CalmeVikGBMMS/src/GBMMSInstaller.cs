@@ -98,6 +98,10 @@ namespace CalmeVik.GBMMS
 				regEdit.SetValue("DBVersion", DataBaseInfo.DBVersion);
 				regEdit.Flush();
 				regUser.Flush();
+				regEdit.Close();
+				regGBMMS.Close();
+				regCalmeVik.Close();
+				regSoftware.Close();
 				regUser.Close();
 			}
 			catch(Exception ex)

@@ -74,7 +74,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             Completed(10);
 
             //读取报表文件
-            CurReportDocument.Load(GetReportPath(0) + "GuiderRetailReport.rpt");
+            CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "GuiderRetailReport.rpt");
 
             // The handler must be attached before the viewer shows pages, because the subreport
             // data is only loaded when a row is drilled into.

@@ -73,7 +73,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
                     CurReportDocument = new ReportDocument();
                     CompleteDeleget(20);
                     //加载报表模板
-                    CurReportDocument.Load(GetReportPath(0) + "InMdcReport.rpt");
+                    CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "InMdcReport.rpt");
                     CurReportViewer.ShowGroupTreeButton = false;
                     CurReportViewer.DisplayGroupTree = false;
                     CurReportViewer.ReportSource = CurReportDocument; ;
@@ -92,7 +92,6 @@ namespace CalmeVik.GBMMS.StatisticalReport
             }
                     CompleteDeleget(40);
                     //报表标题
-                    ParameterValues paramValues = new ParameterValues();
                     ParameterDiscreteValue title = new ParameterDiscreteValue();
                     title.Value = Title;
                     //报表起始时间

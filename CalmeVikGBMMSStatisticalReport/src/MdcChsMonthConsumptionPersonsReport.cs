@@ -72,7 +72,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             CurReportDocument = new ReportDocument();
             CompleteDeleget(20);
             //装载报表模板
-            CurReportDocument.Load(GetReportPath(0) + "ConsumptionPersonsReport.rpt");
+            CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "ConsumptionPersonsReport.rpt");
             CurReportViewer.ShowGroupTreeButton = false;
             CurReportViewer.DisplayGroupTree = false;
             CurReportViewer.ReportSource = CurReportDocument;
@@ -91,7 +91,6 @@ namespace CalmeVik.GBMMS.StatisticalReport
             }
             CompleteDeleget(40);
             //报表标题
-            ParameterValues paramValues = new ParameterValues();
             ParameterDiscreteValue title = new ParameterDiscreteValue();
             title.Value = Title;
             //报表期初期止

@@ -143,23 +143,22 @@ namespace CalmeVik.GBMMS.StatisticalReport
             //报表控制
 
             #region 报表初始化
-            ParameterValues curValue = new ParameterValues();
 
             ParameterDiscreteValue reportTitle = new ParameterDiscreteValue();
             //报表标题
             reportTitle.Value = Title;
 
 
-            ParameterDiscreteValue dateRegion = new ParameterDiscreteValue();
+            ParameterDiscreteValue startDateValue = new ParameterDiscreteValue();
             //报表日期段
             DateTime sDate = ((DateTimePicker)paramGPBControl.Controls["dtpStart"]).Value;
             // These date strings only label the printed report. The query below filters on the
             // DateTime values themselves.
-            dateRegion.Value = sDate.Date.ToString("yyyy年MM月dd日");
+            startDateValue.Value = sDate.Date.ToString("yyyy年MM月dd日");
 
-            ParameterDiscreteValue dateRegion2 = new ParameterDiscreteValue();
-            DateTime dDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
-            dateRegion2.Value = dDate.Date.ToString("yyyy年MM月dd日");
+            ParameterDiscreteValue endDateValue = new ParameterDiscreteValue();
+            DateTime eDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
+            endDateValue.Value = eDate.Date.ToString("yyyy年MM月dd日");
 
             //药品分类
             ParameterDiscreteValue MdcType = new ParameterDiscreteValue();
@@ -173,8 +172,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             completeHandler(50);
 
             fields["ReportTitle"].CurrentValues.Add(reportTitle);
-            fields["@StartDate"].CurrentValues.Add(dateRegion);
-            fields["@EndDate"].CurrentValues.Add(dateRegion2);
+            fields["@StartDate"].CurrentValues.Add(startDateValue);
+            fields["@EndDate"].CurrentValues.Add(endDateValue);
             #endregion
             completeHandler(60);
 
@@ -219,7 +218,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             // The dates are placed in the SQL text using .Date; the end bound is the midnight after
             // the end day.
-            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date, dDate.Date.AddDays(1), strOut), parameters));
+            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date, eDate.Date.AddDays(1), strOut), parameters));
             
             completeHandler(75);
 

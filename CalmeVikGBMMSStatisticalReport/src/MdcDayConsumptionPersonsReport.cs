@@ -71,7 +71,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             CurReportDocument = new ReportDocument();
             Completed(20);
 
-            CurReportDocument.Load(GetReportPath(0) + "ConsumptionPersonsReport.rpt");
+            CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "ConsumptionPersonsReport.rpt");
 
             CurReportViewer.ShowGroupTreeButton = false;
             CurReportViewer.DisplayGroupTree = false;
@@ -89,16 +89,15 @@ namespace CalmeVik.GBMMS.StatisticalReport
             }
 
             Completed(40);
-            ParameterValues value = new ParameterValues();
 
             ParameterDiscreteValue nameValue = new ParameterDiscreteValue();
             nameValue.Value = Title;
             ParameterDiscreteValue param_startDate = new ParameterDiscreteValue();
             Completed(50);
-            DateTime date = ((DateTimePicker)paramGPBControl.Controls["dtpStart"]).Value;
+            DateTime startDate = ((DateTimePicker)paramGPBControl.Controls["dtpStart"]).Value;
             // These strings are only shown on the report. The query itself uses the typed dates
             // below.
-            param_startDate.Value = date.Date.ToString("yyyy年MM月dd日");
+            param_startDate.Value = startDate.Date.ToString("yyyy年MM月dd日");
             ParameterDiscreteValue param_EndDate = new ParameterDiscreteValue();
             DateTime endDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
             param_EndDate.Value = endDate.Date.ToString("yyyy年MM月dd日");
@@ -122,7 +121,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             OleDbParameter startParam = new OleDbParameter("@StartDate", OleDbType.Date);
             // The dates are passed as typed Date values with the time removed; the end bound is the
             // midnight after the end day, so the whole end day is counted.
-            startParam.Value = date.Date;
+            startParam.Value = startDate.Date;
             OleDbParameter endParam = new OleDbParameter("@EndDate", OleDbType.Date);
             endParam.Value = endDate.Date.AddDays(1);
 

@@ -135,24 +135,23 @@ namespace CalmeVik.GBMMS.StatisticalReport
             //报表控制
 
             #region 报表初始化
-            ParameterValues curValue = new ParameterValues();
 
             ParameterDiscreteValue reportTitle = new ParameterDiscreteValue();
             //报表标题
             reportTitle.Value = Title;
 
 
-            ParameterDiscreteValue dateRegion = new ParameterDiscreteValue();
+            ParameterDiscreteValue startDateValue = new ParameterDiscreteValue();
             //报表日期段
             DateTime sDate = ((DateTimePicker)paramGPBControl.Controls["dtpStart"]).Value;
-            dateRegion.Value = sDate.Date.ToString("yyyy年MM月dd日");
+            startDateValue.Value = sDate.Date.ToString("yyyy年MM月dd日");
 
-            ParameterDiscreteValue dateRegion2 = new ParameterDiscreteValue();
+            ParameterDiscreteValue endDateValue = new ParameterDiscreteValue();
 
             completeHandler(40);
 
-            DateTime dDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
-            dateRegion2.Value = dDate.Date.ToString("yyyy年MM月dd日");
+            DateTime eDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
+            endDateValue.Value = eDate.Date.ToString("yyyy年MM月dd日");
 
             //供应商
             ComboBox cboType = ((ComboBox)paramGPBControl.Controls["cboType"]);
@@ -163,8 +162,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
 
             fields["ReportTitle"].CurrentValues.Add(reportTitle);
-            fields["@StartDate"].CurrentValues.Add(dateRegion);
-            fields["@EndDate"].CurrentValues.Add(dateRegion2);
+            fields["@StartDate"].CurrentValues.Add(startDateValue);
+            fields["@EndDate"].CurrentValues.Add(endDateValue);
             #endregion
 
             completeHandler(50);
@@ -208,9 +207,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             // The bounds are midnight of the start day and the midnight after the end day,
             // formatted with the current culture and parsed by cdate.
-            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.AddDays(1).ToString(), strOut), parameters);
-
-            CurReportDocument.SetDataSource(table);
+            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), eDate.Date.AddDays(1).ToString(), strOut), parameters));
 
 
             completeHandler(75);

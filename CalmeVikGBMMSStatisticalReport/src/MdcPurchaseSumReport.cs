@@ -134,36 +134,35 @@ namespace CalmeVik.GBMMS.StatisticalReport
             //报表控制
 
             #region 报表初始化
-            ParameterValues curValue = new ParameterValues();
 
             ParameterDiscreteValue reportTitle = new ParameterDiscreteValue();
             //报表标题
             reportTitle.Value = Title;
 
 
-            ParameterDiscreteValue dateRegion = new ParameterDiscreteValue();
+            ParameterDiscreteValue startDateValue = new ParameterDiscreteValue();
             //报表日期段
             DateTime sDate = ((DateTimePicker)paramGPBControl.Controls["dtpStart"]).Value;
-            dateRegion.Value = sDate.Date.ToString("yyyy年MM月dd日");
+            startDateValue.Value = sDate.Date.ToString("yyyy年MM月dd日");
 
-            ParameterDiscreteValue dateRegion2 = new ParameterDiscreteValue();
+            ParameterDiscreteValue endDateValue = new ParameterDiscreteValue();
 
             completeHandler(40);
 
-            DateTime dDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
-            dateRegion2.Value = dDate.Date.ToString("yyyy年MM月dd日");
+            DateTime eDate = ((DateTimePicker)paramGPBControl.Controls["dtpEnd"]).Value;
+            endDateValue.Value = eDate.Date.ToString("yyyy年MM月dd日");
 
             //供应商
             ComboBox cboType = ((ComboBox)paramGPBControl.Controls["cboType"]);
 
             Bind bindType = cboType.SelectedItem as Bind;
-            string S = "";
+            string supplyFactoryFilter = "";
             OleDbParameter[] parameters = null;
-            // An empty Code means all suppliers. In that case S stays empty and no parameters are
-            // sent.
+            // An empty Code means all suppliers. In that case supplyFactoryFilter stays empty and no
+            // parameters are sent.
             if (!bindType.Code.Equals(""))
             {
-                S = " and InStorageHistory.SupplyFactoryCode=? ";
+                supplyFactoryFilter = " and InStorageHistory.SupplyFactoryCode=? ";
                 // Two identical parameters are needed because {2} appears in both halves of the
                 // UNION, giving two ? placeholders. OLE DB fills them in order.
                 parameters = new OleDbParameter[] { new OleDbParameter("@SupplyFactoryCode", bindType.Code), new OleDbParameter("@SupplyFactoryCode2", bindType.Code) };
@@ -171,8 +170,8 @@ namespace CalmeVik.GBMMS.StatisticalReport
             
 
             fields["ReportTitle"].CurrentValues.Add(reportTitle);
-            fields["@StartDate"].CurrentValues.Add(dateRegion);
-            fields["@EndDate"].CurrentValues.Add(dateRegion2);
+            fields["@StartDate"].CurrentValues.Add(startDateValue);
+            fields["@EndDate"].CurrentValues.Add(endDateValue);
             #endregion
 
             completeHandler(50);
@@ -189,9 +188,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
             // Each date is cut to midnight (the end date to the midnight after it) before its
             // default string form is placed in the SQL and parsed by cdate.
-            DataTable table = SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), dDate.Date.AddDays(1).ToString(), S), parameters);
-
-            CurReportDocument.SetDataSource(table);
+            CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(string.Format(strSql, sDate.Date.ToString(), eDate.Date.AddDays(1).ToString(), supplyFactoryFilter), parameters));
 
             completeHandler(75);
 

@@ -74,7 +74,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 CurReportDocument = new ReportDocument();
                 CompleteDeleget(10);
                 //加载报表文档
-                CurReportDocument.Load(GetReportPath(0) + "RegisterPrescribeReport.rpt");
+                CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "RegisterPrescribeReport.rpt");
             
                 //报表一些隐藏属性
                 CurReportViewer.ShowGroupTreeButton = false;
@@ -98,7 +98,6 @@ namespace CalmeVik.GBMMS.StatisticalReport
             }
                 CompleteDeleget(40);
                 //报表标题
-                ParameterValues paramValues = new ParameterValues();
                 ParameterDiscreteValue title = new ParameterDiscreteValue();
                 title.Value = Title;
                 //报表期初期止
@@ -123,7 +122,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
 
                 CompleteDeleget(60);
                 //查询语句
-                string str = @" select distinct InStorageHistory.Name as MdcName,BatchNumber,iif( Sex ,'女' ,'男') as Sex ,                                        
+                string strSql = @" select distinct InStorageHistory.Name as MdcName,BatchNumber,iif( Sex ,'女' ,'男') as Sex ,                                        
                                         (select Name from BaseInfo Where (MdsType='X' and NodeType='DW' and Code =UnitCode)) as Unit ,
                                           (select Name from BaseInfo Where (MdsType='X' and NodeType='SC' and Code =ProductionFactoryCode )) as ProductionFactory ,
                              TempRetail.* from InStorageHistory, ( select BarCode,[Count],RetailDate,InStorageDate, RegisterPrescribe.* from   Retail,RegisterPrescribe where Retail.ConsumptionID=RegisterPrescribe.ConsumptionID and RetailDate>=cdate('{0}') and RetailDate<cdate('{1}') ) as TempRetail where InStorageHistory.BarCode=TempRetail.BarCode  {2}   and InStorageHistory.InStorageDate=TempRetail.InStorageDate order by ConsumptionID";
@@ -131,15 +130,15 @@ namespace CalmeVik.GBMMS.StatisticalReport
                 if (bind.Code != "*")
                 {
                     // The selected type code is written straight into the SQL text.
-                    str = string.Format(str, dtStart.Date,dtEnd.Date.AddDays(1), string.Format(" and TypeCode='{0}' ",bind.Code));
+                    strSql = string.Format(strSql, dtStart.Date,dtEnd.Date.AddDays(1), string.Format(" and TypeCode='{0}' ",bind.Code));
 
                 }
                 else
                 {
-                    str = string.Format(str, dtStart.Date,dtEnd.Date.AddDays(1), "");
+                    strSql = string.Format(strSql, dtStart.Date,dtEnd.Date.AddDays(1), "");
                 }
                 //填充数据源
-                CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(str));
+                CurReportDocument.SetDataSource(SQLHelper.ExecuteDataTable(strSql));
                 CompleteDeleget(75);
                 base.ShowReport();
                 CompleteDeleget(100);

@@ -64,7 +64,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             CurReportDocument = new ReportDocument();
             Completed(20);
 
-            CurReportDocument.Load(GetReportPath(0) + "UnSelledReport.rpt");
+            CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "UnSelledReport.rpt");
             
             CurReportViewer.ShowGroupTreeButton = false;
             CurReportViewer.DisplayGroupTree = false;
@@ -86,21 +86,20 @@ namespace CalmeVik.GBMMS.StatisticalReport
             ParameterFields fields = CurReportViewer.ParameterFieldInfo;
 
             Completed(40);
-            ParameterValues value = new ParameterValues();
 
             ParameterDiscreteValue nameValue = new ParameterDiscreteValue();
             nameValue.Value = Title;
-            ParameterDiscreteValue dateValue = new ParameterDiscreteValue();
+            ParameterDiscreteValue dayValue = new ParameterDiscreteValue();
             Completed(50);
 
-            NumericUpDown num = (NumericUpDown)paramGPBControl.Controls["numDay"];
+            NumericUpDown numDay = (NumericUpDown)paramGPBControl.Controls["numDay"];
 
             // The number of days is passed to the template as given, so it can be printed; the
             // cutoff date used for the data is worked out below.
-            dateValue.Value = num.Value;
+            dayValue.Value = numDay.Value;
 
             fields["ReportTitle"].CurrentValues.Add(nameValue);
-            fields["Day"].CurrentValues.Add(dateValue);
+            fields["Day"].CurrentValues.Add(dayValue);
 
             Completed(55);
 
@@ -108,7 +107,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             String day;
             // The cutoff is today's midnight minus N days. For example, N=30 on 2020-03-31 gives
             // 2020-03-01. With N=0 the cutoff is today.
-            day = System.DateTime.Now.Date.AddDays(-Convert.ToInt32(num.Value)).ToString("yyyy-MM-dd");
+            day = System.DateTime.Now.Date.AddDays(-Convert.ToInt32(numDay.Value)).ToString("yyyy-MM-dd");
            
            //指定数据源
             CurReportDocument.SetDataSource (itemsFCD.GetXUnSelledDetail(day));

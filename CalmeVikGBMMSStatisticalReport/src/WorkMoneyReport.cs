@@ -74,7 +74,7 @@ namespace CalmeVik.GBMMS.StatisticalReport
             Completed(10);
 
             //读取报表文件
-            CurReportDocument.Load(GetReportPath(0) + "WorkedMoneyReport.rpt");
+            CurReportDocument.Load(GetReportPath(Report_PaperSize.Default) + "WorkedMoneyReport.rpt");
 
             // The drill-down feeds the item-level commission lines into the subreport of the
             // document shown.

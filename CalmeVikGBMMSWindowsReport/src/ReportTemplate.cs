@@ -1223,7 +1223,7 @@ namespace CalmeVik.GBMMS.Windows.Report
                 // This builds one row per incoming batch of the barcode. SellCount only counts
                 // consumption IDs starting with CX or X. CurCount and CurOutPrice come from the
                 // matching batch still in stock. YearStr is the year of the storage date.
-                DataTable dt = SQLHelper.ExecuteDataTable(@"select  distinct 
+                reportDocument.SetDataSource(SQLHelper.ExecuteDataTable(@"select  distinct 
                                           (SELECT Name  FROM BaseInfo  
                                           WHERE (MdsType = 'X' AND NodeType = 'DW' AND 
                                            Code = InStorageHistory.UnitCode)) AS Unit,
@@ -1241,9 +1241,7 @@ namespace CalmeVik.GBMMS.Windows.Report
                                             (select OutPrice*Count from  MdcBatch where (MdcBatch.BarCode=InStorageHistory.BarCode and MdcBatch.InStorageDate=InStorageHistory.InStorageDate)) as CurInSum,
                                             (select sum([Count]) from InStorageHistory tt where tt.BarCode=InStorageHistory.BarCode and tt.InStorageDate= InStorageHistory.InStorageDate  group by tt.InStorageDate) as InCount ,                                            
                                              InStorageDate,LicenseTitle, BatchNumber,Standards,Name,Price as InPrice,Cstr(Year(InStorageDate)) as YearStr
-                                     from InStorageHistory where BarCode=?", CreateParameters(barCode));
-
-                reportDocument.SetDataSource(dt);
+                                     from InStorageHistory where BarCode=?", CreateParameters(barCode)));
 
                 _Completed(75);
 
@@ -1494,8 +1492,8 @@ namespace CalmeVik.GBMMS.Windows.Report
                 parameterValues.Add(parameterDiscreteValue);
 
                 _Completed(50);
-                CrystalDecisions.Shared.ParameterField parameterFieldTitle = parameterFields["worker"];
-                parameterFieldTitle.CurrentValues = parameterValues;
+                CrystalDecisions.Shared.ParameterField parameterFieldWorker = parameterFields["worker"];
+                parameterFieldWorker.CurrentValues = parameterValues;
 
                 _Completed(60);
 

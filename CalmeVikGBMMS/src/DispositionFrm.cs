@@ -108,9 +108,9 @@ namespace CalmeVik.GBMMS {
             // in the same order in both.
             this.cboReport.Items.Add("默认打印机");
             this.cboTicket.Items.Add("默认打印机");
-            object[] paperNamelist = CustomPrintPaperSize.GetPrinterList().ToArray();
-            this.cboReport.Items.AddRange(paperNamelist);
-            this.cboTicket.Items.AddRange(paperNamelist);
+            object[] printerNames = CustomPrintPaperSize.GetPrinterList().ToArray();
+            this.cboReport.Items.AddRange(printerNames);
+            this.cboTicket.Items.AddRange(printerNames);
             this.cboReport.Text
                 = SysDispositionFCD.ReportPrinter;
             this.cboTicket.Text
@@ -258,9 +258,9 @@ namespace CalmeVik.GBMMS {
         /// 启用中药设置
         /// </summary>
         private void chkMdcChs_CheckedChanged(object sender, EventArgs e) {
-            // Unchecking 中药 forces 药品 on, and 1339 does the reverse, so at least one business
-            // scope always stays checked. Setting the other box raises its own handler, but that
-            // handler only forces a box on, so the two never bounce each other off.
+            // Unchecking 中药 forces 药品 on, and chkMdc_CheckedChanged does the reverse, so at least
+            // one business scope always stays checked. Setting the other box raises its own handler,
+            // but that handler only forces a box on, so the two never bounce each other off.
             if (!this.chkMdcChs.Checked) { this.chkMdc.Checked = true; }
             this.lblMdcChsDoctor.Enabled = this.chkMdcChs.Checked;
             this.nudMdcChsDoctor.Enabled = this.chkMdcChs.Checked;
@@ -330,20 +330,20 @@ namespace CalmeVik.GBMMS {
             fileDialog.RestoreDirectory = true;		//使窗口能够记录上次关闭前的路径
             fileDialog.Filter = " 背景图片(*.jpg)|*.jpg";
             if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-                string appName = Path.GetDirectoryName(Application.ExecutablePath);
+                string appDir = Path.GetDirectoryName(Application.ExecutablePath);
                 // The chosen image is copied next to the executable under the fixed name
                 // LoginImage.jpg, overwriting any earlier one.
-                File.Copy(fileDialog.FileName, appName + "\\" + loginPic, true);
+                File.Copy(fileDialog.FileName, appDir + "\\" + loginPic, true);
                 MessageBox.Show("登陆背景图设置成功！", "成功", MessageBoxButtons.OK,
                             MessageBoxIcon.Information);
             }
         }
 
         private void btnClear_Click(object sender, EventArgs e) {
-            string appName = Path.GetDirectoryName(Application.ExecutablePath);
+            string appDir = Path.GetDirectoryName(Application.ExecutablePath);
             // Removing the copied file returns the login screen to its default image. File.Delete
             // does not throw when the file is already absent.
-            File.Delete(appName + "\\" + loginPic);
+            File.Delete(appDir + "\\" + loginPic);
         }
 
         private void chkIsSellMessageBox_CheckedChanged(object sender, EventArgs e) {
@@ -376,8 +376,8 @@ namespace CalmeVik.GBMMS {
                 // A negative row index is the header row, so header clicks are ignored; only
                 // clicks on the Delete column act.
                 if (e.RowIndex >= 0 & e.ColumnIndex >= 0) {
-                    string header = dgvMemberDay.Columns[e.ColumnIndex].Name;
-                    switch (header) {
+                    string columnName = dgvMemberDay.Columns[e.ColumnIndex].Name;
+                    switch (columnName) {
                         //删除
                         case "Delete":
                             string md_id = dgvMemberDay.Rows[e.RowIndex].Cells["ID"].Value.ToString();

@@ -17,8 +17,7 @@ namespace CalmeVik.VB.Ctrl.My
 		{
 			get
 			{
-				MySettings settings = MySettings.defaultInstance;
-				return settings;
+				return MySettings.defaultInstance;
 			}
 		}
 
@@ -35,8 +34,7 @@ namespace CalmeVik.VB.Ctrl.My
 		{
 			get
 			{
-				MySettings settings = global::CalmeVik.VB.Ctrl.My.MySettings.Default;
-				return settings;
+				return global::CalmeVik.VB.Ctrl.My.MySettings.Default;
 			}
 		}
 	}

@@ -84,7 +84,7 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                     // Substring(1, 4) needs a code of at least 5 characters; a shorter one throws
                     // ArgumentOutOfRangeException and stops the constructor. Example: "A1234"
                     // becomes "1234".
-                    if (PermissionConst.Take.ToString().Equals(ID))
+                    if (PermissionConst.Take.Equals(ID))
                     {
                         takeMdcPermission.Take = true;
                     }
@@ -96,7 +96,7 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
                     string ID = curRow["Code"].ToString();
                     //截掉题头，仅保留4位编码
                     ID = ID.Substring(1, 4);
-                    if (PermissionConst.Take.ToString().Equals(ID))
+                    if (PermissionConst.Take.Equals(ID))
                     {
                         takeMdcChsPermission.Take = true;
                     }
@@ -783,11 +783,11 @@ namespace CalmeVik.GBMMS.Windows.TakeMedicine
             age.Name = "Age";
             dgvPatientInfo.Columns.Add(age);
 
-            DataGridViewTextBoxColumn Col = new DataGridViewTextBoxColumn();
-            Col.HeaderText = "状态";
-            Col.DataPropertyName = "State";
-            Col.Name = "State";
-            dgvPatientInfo.Columns.Add(Col);
+            DataGridViewTextBoxColumn State = new DataGridViewTextBoxColumn();
+            State.HeaderText = "状态";
+            State.DataPropertyName = "State";
+            State.Name = "State";
+            dgvPatientInfo.Columns.Add(State);
 
             DataGridViewTextBoxColumn StateCode = new DataGridViewTextBoxColumn();
             StateCode.HeaderText = "状态";

@@ -217,10 +217,10 @@ namespace System.Data.OleDb
         /// <summary>
         /// SELECT TOP n ... becomes SELECT ... LIMIT n, the LIMIT at the end of that select.
         /// </summary>
-        private static void Top(List<string> t, int i, int count)
+        private static void Top(List<string> t, int i, int countIndex)
         {
-            string n = t[count];
-            t[i] = t[count] = "";
+            string n = t[countIndex];
+            t[i] = t[countIndex] = "";
             int depth = 0, k = i;
             while (++k < t.Count && !(t[k] == ")" && depth == 0))
                 depth += t[k] == "(" ? 1 : t[k] == ")" ? -1 : 0;

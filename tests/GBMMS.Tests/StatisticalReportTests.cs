@@ -21,7 +21,7 @@ namespace CalmeVik.GBMMS.Tests
     {
         private static readonly DateTime Sold = DateTime.Now.Date.AddDays(-3).AddHours(10);
 
-        private static string D(DateTime date)
+        private static string SqlDate(DateTime date)
         {
             return "'" + date.ToString("yyyy-MM-dd HH:mm:ss") + "'";
         }
@@ -32,7 +32,7 @@ namespace CalmeVik.GBMMS.Tests
         /// </summary>
         private static void Seed()
         {
-            string inStorage = D(Sold.AddDays(-1)), old = D(Sold.AddDays(-10)), sold = D(Sold);
+            string inStorage = SqlDate(Sold.AddDays(-1)), old = SqlDate(Sold.AddDays(-10)), sold = SqlDate(Sold);
             string[] rows =
             {
                 "insert into BaseInfo values ('X','FL','01','西药甲类'),('X','FL','02','西药乙类'),('X','DW','01','盒'),('X','SC','01','甲药厂'),('X','JX','01','片剂'),"
@@ -42,9 +42,9 @@ namespace CalmeVik.GBMMS.Tests
                     + "('6901','阿莫西林','AMXL','01','01','01','01','国药准字H1','0.25g*24',0,1.5),('6902','布洛芬','BLF','02','01','01','01','国药准字H2','0.3g*20',0,0),"
                     + "('6903','维生素C','WSSC','01','01','01','01','国药准字H3','0.1g*100',0,0)",
                 "insert into MdcBatch (BarCode, InStorageDate, InPrice, OutPrice, Count, BatchNumber, ProductionDate, EffectiveDate, SupplyFactoryCode) values "
-                    + "('6901'," + inStorage + ",10,15,3,'B1','1753-01-01 00:00:00'," + D(DateTime.Now.Date.AddDays(10)) + ",'01'),"
-                    + "('6902'," + old + ",6,9,7,'B2','1753-01-01 00:00:00'," + D(DateTime.Now.Date.AddDays(400)) + ",'02'),"
-                    + "('6903'," + old + ",2,3,5,'B3','1753-01-01 00:00:00'," + D(DateTime.Now.Date.AddDays(400)) + ",'02')",
+                    + "('6901'," + inStorage + ",10,15,3,'B1','1753-01-01 00:00:00'," + SqlDate(DateTime.Now.Date.AddDays(10)) + ",'01'),"
+                    + "('6902'," + old + ",6,9,7,'B2','1753-01-01 00:00:00'," + SqlDate(DateTime.Now.Date.AddDays(400)) + ",'02'),"
+                    + "('6903'," + old + ",2,3,5,'B3','1753-01-01 00:00:00'," + SqlDate(DateTime.Now.Date.AddDays(400)) + ",'02')",
                 "insert into InStorageHistory (InStorageID, BarCode, InStorageDate, Name, TypeCode, UnitCode, ProductionFactoryCode, DrugFormCode, SupplyFactoryCode, Price, Count, BatchNumber, EffectiveDate, Worker) values "
                     + "('20240101001','6901'," + inStorage + ",'阿莫西林','01','01','01','01','01',10,5,'B1','1753-01-01 00:00:00','admin'),"
                     + "('V001','6902'," + old + ",'布洛芬','02','01','01','01','02',6,8,'B2','1753-01-01 00:00:00','admin')",
@@ -54,7 +54,7 @@ namespace CalmeVik.GBMMS.Tests
                 "insert into GuideRecord (ConsumptionID, Guider) values ('X001','0002'),('X002','0002')",
                 "insert into Retail (ConsumptionID, BarCode, InStorageDate, UnitCode, InPrice, OutPrice, Discount, Count, RetailDate) values "
                     + "('X001','6901'," + inStorage + ",'01',10,15,100,2," + sold + "),('X002','6902'," + old + ",'01',6,9,100,1," + sold + "),"
-                    + "('X003','6903'," + old + ",'01',2,3,100,1," + D(Sold.AddDays(-120)) + ")",
+                    + "('X003','6903'," + old + ",'01',2,3,100,1," + SqlDate(Sold.AddDays(-120)) + ")",
                 "insert into RegisterPrescribe (ConsumptionID, Name, Sex) values ('X001','李四',0),('X002','王五',1)",
                 "insert into MdcChsRoom (ID, Name, ChsCode, TypeCode, UnitCode, ProductionAreaCode, Standards) values ('Z01','当归','DG','11','01','01','片'),('Z02','菊花','JH','12','01','01','朵')",
                 "insert into RetailChs (ConsumptionID, ChsMdcID, InStorageDate, UnitCode, InPrice, OutPrice, Discount, Count, Amount, RetailDate) values "
